@@ -39,6 +39,35 @@ namespace PaymentSolution.Tests
         }
 
         [Fact]
+        public void IndexPageShowsEachIssuerServersLastStatusOnItsImage()
+        {
+            File.Delete(CommonFunctions.issuerLogFile);
+            File.Delete(CommonFunctions.issuerLogFile2);
+            CommonFunctions.IssuerServerLogs("down");
+            CommonFunctions.IssuerServerLogs("Issuer 1 is up");
+            CommonFunctions.IssuerServer2Logs("Issuer 2 is slow");
+
+            var html = GetIndexPage();
+
+            Assert.Contains("title=\"Issuer 1 is up\"", Tag(html, "imgIssuerBank1"));
+            Assert.Contains("title=\"Issuer 2 is slow\"", Tag(html, "imgIssuerBank2"));
+        }
+
+        [Fact]
+        public void IndexPageLogsTheErrorOfAnEmptyIssuerLogAndStillRenders()
+        {
+            File.WriteAllText(CommonFunctions.issuerLogFile, "");
+            File.Delete(CommonFunctions.errorLogFile);
+            var message = Assert.Throws<InvalidOperationException>(() => new string[0].Last()).Message;
+
+            var html = GetIndexPage();
+
+            Assert.Contains("id=\"form1\"", html);
+            Assert.DoesNotContain("title=", Tag(html, "imgIssuerBank1"));
+            Assert.Contains("Error Message: " + message, File.ReadAllLines(CommonFunctions.errorLogFile));
+        }
+
+        [Fact]
         public void BankServerStatusLogsWriteTheirHeaderOnceAndEachItsOwnFile()
         {
             var logs = new[]

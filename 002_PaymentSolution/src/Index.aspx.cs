@@ -78,6 +78,7 @@ namespace PaymentSolution
                         var sLastTransactionStatus = File.ReadLines(CommonFunctions.issuerLogFile).Last();
                         if (sLastTransactionStatus.Length > 0)
                         {
+                            imgIssuerBank1.ToolTip = sLastTransactionStatus;
                         }
                     }
                     else
@@ -108,6 +109,7 @@ namespace PaymentSolution
                         var sLastTransactionStatus = File.ReadLines(CommonFunctions.issuerLogFile2).Last();
                         if (sLastTransactionStatus.Length > 0)
                         {
+                            imgIssuerBank2.ToolTip = sLastTransactionStatus;
                         }
                     }
                     else
