@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using PaymentSolution.Utils;
 using Xunit;
 
@@ -106,6 +107,18 @@ namespace PaymentSolution.Tests
             Assert.Equal(10, lines.Length);
             Assert.StartsWith("Error Log file created on: ", lines[0]);
             Assert.Equal(new[] { "Error Page   : Page2", "Error Message: Message2", "Error Message: Trace2" }, lines.Skip(7));
+        }
+
+        [Fact]
+        public void ErrorLogKeepsEveryEntryOfConcurrentCallers()
+        {
+            File.Delete(CommonFunctions.errorLogFile);
+
+            Parallel.For(0, 200, new ParallelOptions { MaxDegreeOfParallelism = 8 }, i => CommonFunctions.ErrorLog("Page", "Message" + i, "Trace"));
+
+            var lines = File.ReadAllLines(CommonFunctions.errorLogFile);
+            Assert.Equal(2 + 4 * 200, lines.Length);
+            Assert.Single(lines, line => line.StartsWith("Error Log file created on: "));
         }
     }
 }

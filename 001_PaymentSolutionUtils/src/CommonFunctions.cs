@@ -15,14 +15,14 @@ namespace PaymentSolution.Utils
         public static readonly string issuerDir2 = ConfigurationManager.AppSettings["IssuerBankDir2"];
         public static readonly string errorDir = ConfigurationManager.AppSettings["ErrorLogDir"];
         /// <summary>
-        /// File names are fixed once when the class is first used, so a process that runs past
-        /// midnight keeps writing to the earlier day's file. With a directory of "C:\Logs\Acq\" the
+        /// File names are taken from the current date on each use, so a process that runs past
+        /// midnight moves on to the new day's file. With a directory of "C:\Logs\Acq\" the
         /// result is "C:\Logs\Acq\2024-01-05__AcquirerServerLog.txt".
         /// </summary>
-        public static readonly string acquirerLogFile = acquirerDir + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "AcquirerServerLog.txt");
-        public static readonly string issuerLogFile = issuerDir + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "IssuerServerLog.txt");
-        public static readonly string issuerLogFile2 = issuerDir2 + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "IssuerServerLog.txt");
-        public static readonly string errorLogFile = errorDir + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "ErrorLog.txt");
+        public static string acquirerLogFile => acquirerDir + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "AcquirerServerLog.txt");
+        public static string issuerLogFile => issuerDir + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "IssuerServerLog.txt");
+        public static string issuerLogFile2 => issuerDir2 + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "IssuerServerLog.txt");
+        public static string errorLogFile => errorDir + String.Format("{0:yyyy-MM-dd}__{1}", DateTime.Now, "ErrorLog.txt");
 
         //API Addresses
         public static readonly string acquirerAPI = ConfigurationManager.AppSettings["AcquirerBankAPI"];
@@ -130,12 +130,16 @@ namespace PaymentSolution.Utils
                 }
             }
         }
+        private static readonly object errorLogLock = new object();
         /// <summary>
         /// ErrorPage, ErrorMessage and ErrorStackTrace must not be null, because ToString is called
         /// on each of them.
         /// </summary>
         public static void ErrorLog(string ErrorPage, string ErrorMessage, string ErrorStackTrace)
         {
+            // Concurrent requests write one at a time, so none meets the file in use or
+            // overwrites an entry.
+            lock (errorLogLock)
             if (Directory.Exists(errorDir))
             {
                 if (File.Exists(errorLogFile))
