@@ -2,8 +2,8 @@
 # Builds the site and serves it at http://127.0.0.1:8080/Index.aspx until it is stopped.
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_PaymentSolution/PaymentSolution.csproj
-site="$PWD/002_PaymentSolution/src"
+dotnet build PaymentSolution/PaymentSolution.csproj
+site="$PWD/PaymentSolution/src"
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 trap 'exit 143' INT TERM
 fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9000 &

@@ -3,7 +3,7 @@
 cd "$(dirname "$0")"
 dotnet build tests/PaymentSolution.Tests.csproj || exit 1
 # The site's start must make the log directories again.
-rm -rf "$(sed -n 's/.*key="RootDirctory" value="\([^"]*\)".*/\1/p' 002_PaymentSolution/src/Web.config)"
+rm -rf "$(sed -n 's/.*key="RootDirctory" value="\([^"]*\)".*/\1/p' PaymentSolution/src/Web.config)"
 ./run.sh &
 site=$!
 for i in $(seq 120); do
