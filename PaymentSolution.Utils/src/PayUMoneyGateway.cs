@@ -10,12 +10,11 @@ namespace PaymentSolution.Utils
         {
             try
             {
-                string str = string.Empty;
                 var rand = new Random();
                 // The first 20 hex characters of the hash, which is 10 of its 64 bytes. The input
                 // text comes from Random's type name plus the current time, so two calls within
                 // the same clock tick get the same value.
-                var TransactionId = Generatehash512(rand.ToString() + System.DateTime.Now.ToString()).ToString().Substring(0, 20);
+                var TransactionId = Generatehash512(rand.ToString() + System.DateTime.Now.ToString()).Substring(0, 20);
             }
             catch (Exception)
             {
@@ -30,11 +29,10 @@ namespace PaymentSolution.Utils
         public string Generatehash512(string text)
         {
             byte[] message = Encoding.UTF8.GetBytes(text);
-            UnicodeEncoding UE = new UnicodeEncoding();
-            SHA512Managed hashString = new SHA512Managed();
+            SHA512Managed sha512 = new SHA512Managed();
             string hex = "";
 
-            byte[] hashValue = hashString.ComputeHash(message);
+            byte[] hashValue = sha512.ComputeHash(message);
             foreach (byte x in hashValue)
             {
                 hex += String.Format("{0:x2}", x);
